@@ -3,10 +3,6 @@ using AxREGTOOLATLLib;
 
 static class Program {
     static void Main(string[] args) {
-        if (args.Length != 3) {
-            Console.Error.WriteLine("usage: example <subkey> <valueName> <value>");
-            Environment.Exit(2);
-        }
         var tool = new AxRegTool();
         // On Windows the control attaches itself when its handle is created; here the stand-in does it.
         ComActivation.Attach(tool);

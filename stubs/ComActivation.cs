@@ -3,14 +3,12 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 public static class ComActivation {
     public static void Attach(AxHost control) {
-        var clsid = ((AxHost.ClsidAttribute)Attribute.GetCustomAttribute(control.GetType(), typeof(AxHost.ClsidAttribute))).Value;
-        var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
-            .First(t => t.GetCustomAttributes(typeof(GuidAttribute), false).Any(g => new Guid(((GuidAttribute)g).Value) == new Guid(clsid)));
+        var clsid = new Guid(((AxHost.ClsidAttribute)Attribute.GetCustomAttribute(control.GetType(), typeof(AxHost.ClsidAttribute))).Value);
+        var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).First(t => t.GUID == clsid);
         var flags = BindingFlags.Instance | BindingFlags.NonPublic;
         typeof(AxHost).GetField("instance", flags).SetValue(control, Activator.CreateInstance(type));
         typeof(AxHost).GetMethod("AttachInterfaces", flags).Invoke(control, null);
