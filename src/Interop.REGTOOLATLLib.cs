@@ -141,7 +141,7 @@ namespace AxREGTOOLATLLib {
         }
         /// <summary>
         /// Runs when the control's window is created; any cast or retrieval failure is swallowed,
-        /// leaving ocx null so every member below throws InvalidActiveXStateException instead of
+        /// leaving ocx null so every other member throws InvalidActiveXStateException instead of
         /// reaching the control.
         /// </summary>
         protected override void AttachInterfaces() {
